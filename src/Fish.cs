@@ -311,10 +311,8 @@ public class Fish : MonoBehaviour, IMovement {
     /// </summary>
     public void translation(Vector2 directionHorizontal, Vector2 directionVertical, float speedHorizontal, float speedVertical)
     {
-        // Translate works in local space, so for a fish rotated 180 on y, Vector2.left points
-        // toward world right. The direction and the rotation combine.
-        transform.Translate(directionVertical * speedVertical * Time.deltaTime); 
-        transform.Translate(directionHorizontal * speedHorizontal * Time.deltaTime);             
+        transform.Translate(directionVertical * speedVertical * Time.deltaTime, Space.World); 
+        transform.Translate(directionHorizontal * speedHorizontal * Time.deltaTime, Space.World);             
     }
 
     /// <summary>

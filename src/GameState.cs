@@ -473,6 +473,24 @@ public class GameState : MonoBehaviour
     }    
 
     /// <summary>
+    /// Метод сохранения номера уровня игрока в тех же полях, что читает setLevelNumber.
+    /// </summary>
+    public void saveLevelNumber(int _current, int _max)
+    {
+        string fields = _current.ToString("000") + _max.ToString("000");
+        if (playerState == PlayerStates.BBear)
+        {
+            gameData = gameData.Substring(0, 1) + fields + gameData.Substring(7);
+        }
+        else
+        {
+            gameData = gameData.Substring(0, 8) + fields + gameData.Substring(14);
+        }
+        PlayerPrefs.SetString("gameData", gameData);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
     /// Метод сброса состояний рыбака и удочки.
     /// </summary>
     public void resetBearAndRod()

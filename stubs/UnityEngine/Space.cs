@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Space (the Unity engine is not available here).
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World, Self
+    }
+}

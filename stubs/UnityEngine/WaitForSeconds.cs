@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.WaitForSeconds (the Unity engine is not available here).
+namespace UnityEngine
+{
+    public class WaitForSeconds
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+}
