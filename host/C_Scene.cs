@@ -123,7 +123,7 @@ public static class C_Scene
             sb.skeletonAnimation = skeleton(bear, "idle");
             _ = name == "MapBBear" ? gs.selectLevelBBear = bear : gs.selectLevelLBear = bear;
         }
-        var places = new[] { (2f, -4f), (6, -4), (10, 2), (16, 2), (22, 3), (28, 1), (34, 3), (40, 3.5f) };
+        var places = new[] { (2f, -4f), (6, -4), (-4, 2), (5, 2.5f), (16, 3), (25, 1), (33, 3), (42, 3.5f) };
         foreach (InteractableObjects.ObjectType type in Enum.GetValues(typeof(InteractableObjects.ObjectType)))
         {
             var (x, y) = places[(int)type];

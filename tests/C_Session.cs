@@ -82,11 +82,20 @@ public sealed class C_Session : IDisposable
     }
 
     /// <summary>
-    /// Плывущие рыбы пулла на экране.
+    /// Выбор медведя и запуск его уровня с карты, сдвинутой на _drags экранов.
     /// </summary>
-    public Dictionary<string, (float x, float y)> f_ActiveFish()
+    public string f_StartLevel(string _bear = "BBear", int _drags = 0)
     {
-        return fishNames.Select(f_Show).Where(s => s.line.Contains("active=True") && Math.Abs(s.x) < 7.5f)
+        return f_Do(new[] { "tap " + _bear, "wait 2" }.Concat(Enumerable.Repeat("drag 8 0 -8 0", _drags))
+                    .Concat(new[] { "tap Map" + _bear, "wait 1.5", "state" }).ToArray());
+    }
+
+    /// <summary>
+    /// Плывущие рыбы пулла (на экране, если _onScreen).
+    /// </summary>
+    public Dictionary<string, (float x, float y)> f_ActiveFish(bool _onScreen = true)
+    {
+        return fishNames.Select(f_Show).Where(s => s.line.Contains("active=True") && (!_onScreen || Math.Abs(s.x) < 7.5f))
                         .ToDictionary(s => s.line.Split(' ')[0], s => (s.x, s.y));
     }
 
