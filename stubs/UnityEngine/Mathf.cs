@@ -22,10 +22,5 @@ namespace UnityEngine
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
-        }
     }
 }
