@@ -73,15 +73,6 @@ public sealed class C_Session : IDisposable
     }
 
     /// <summary>
-    /// Масштаб объекта по оси (0 - x, 1 - y).
-    /// </summary>
-    public float f_Scale(string _name, int _axis)
-    {
-        Match m = Regex.Match(f_Show(_name).line, @"scale=\(([-\d.]+), ([-\d.]+)");
-        return float.Parse(m.Groups[1 + _axis].Value, CultureInfo.InvariantCulture);
-    }
-
-    /// <summary>
     /// Выбор медведя и запуск его уровня с карты, сдвинутой на _drags экранов.
     /// </summary>
     public string f_StartLevel(string _bear = "BBear", int _drags = 0)
@@ -123,17 +114,6 @@ public sealed class C_Session : IDisposable
             }
         }
         return f_State();
-    }
-
-    /// <summary>
-    /// Ждёт конца игры и читает сохранение.
-    /// </summary>
-    public string f_Exit()
-    {
-        mc_process.StandardInput.Close();
-        string rest = mc_process.StandardOutput.ReadToEnd();
-        mc_process.WaitForExit();
-        return rest;
     }
 
     public void Dispose()

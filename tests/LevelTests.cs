@@ -58,7 +58,7 @@ public class LevelTests
         session.f_StartLevel();
         Assert.Contains("fish=1/7", session.f_Catch());
         session.f_Do("wait 1");
-        Assert.Equal(9.5f, session.f_Scale("ProgressLine", 0));
+        Assert.Contains("scale=(9.50, ", session.f_Do("show ProgressLine"));
     }
 
     [Fact]

@@ -22,14 +22,14 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null;
 
         /// <summary>Destroys the object at the end of the frame.</summary>
-        public static void Destroy(Object obj, float t = 0f) => Engine.destroyQueue.Add(obj);
+        public static void Destroy(Object obj, float t = 0f) => Engine.destroyQueue.Add((GameObject)obj);
 
         public static void DontDestroyOnLoad(Object obj) { }
 
         /// <summary>Clones a GameObject's hierarchy, pointing references inside it at the copies.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            var source = (GameObject)original;
             var map = new Dictionary<object, object>();
             GameObject copy = cloneTree(source, null, map);
             foreach (var pair in map)
@@ -43,7 +43,7 @@ namespace UnityEngine
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.activate(copy.transform, copy.activeSelf);
-            return original is GameObject ? copy : (Object)map[original];
+            return copy;
         }
 
         private static GameObject cloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
