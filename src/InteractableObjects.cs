@@ -138,13 +138,16 @@ public class InteractableObjects: MonoBehaviour {
             else
             {
                 trackEntry = animation.state.SetAnimation(0, "cut", false);
+                sounds.Add(1);
                 C_Audio.f_Play(27);
                 yield return new WaitForSpineAnimationComplete(trackEntry);
                 isTapped = false;
                 trackEntry = animation.state.SetAnimation(0, "walk", true);
-                // The crab doesn't add to the sounds list, so it restores music volume even while
-                // other objects are still playing.
-                C_Audio.f_Music1Volume(1, true, true);
+                sounds.Remove(1);
+                if (sounds.Count == 0)
+                {
+                    C_Audio.f_Music1Volume(1, true, true);
+                }
                 yield return null;
             }
         }        

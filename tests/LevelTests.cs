@@ -39,16 +39,24 @@ public class LevelTests
     {
         using var session = new C_Session(save);
         session.f_StartLevel("BBear", drags);
-        var before = session.f_ActiveFish(false).Keys.ToDictionary(name => name, session.f_Show);
-        session.f_Do("wait 0.5");
-        foreach (var (name, first) in before)
+        // The pool picks its fish at random: watch until one turned 180 on y has swum in view.
+        bool turnedSeen = false;
+        for (int i = 0; i < 120 && !turnedSeen; i++)
         {
-            float dx = session.f_Show(name).x - first.x;
-            if (Math.Abs(dx) < 5)
+            var before = session.f_ActiveFish(false).Keys.ToDictionary(name => name, session.f_Show);
+            session.f_Do("wait 0.5");
+            foreach (var (name, first) in before)
             {
-                Assert.InRange(first.line.Contains("rot=(0.00, 180.00, 0.00)") ? -dx : dx, min - 0.02f, max + 0.02f);
+                float dx = session.f_Show(name).x - first.x;
+                if (Math.Abs(dx) < 5)
+                {
+                    bool turned = first.line.Contains("rot=(0.00, 180.00, 0.00)");
+                    Assert.InRange(turned ? -dx : dx, min - 0.02f, max + 0.02f);
+                    turnedSeen |= turned;
+                }
             }
         }
+        Assert.True(turnedSeen);
     }
 
     [Fact]
