@@ -38,7 +38,7 @@ public class Fish : MonoBehaviour, IMovement {
     /// <summary>
     /// Тип рыбы.
     /// </summary>
-    public Fish.SceneFishType fishType;
+    public SceneFishType fishType;
 
     /// <summary>
     /// Интервал времени межу сменой направления рыбы по вертикали.
@@ -391,7 +391,6 @@ public class Fish : MonoBehaviour, IMovement {
     private IEnumerator throwStar()
     {
         star.SetActive(true);
-        float direction = 0;
         Vector3 starFromPosition = transform.position;
         Vector3 starToPosition = FRod.uiStarPosition;
         Vector3 startScale = star.transform.localScale;
@@ -399,7 +398,7 @@ public class Fish : MonoBehaviour, IMovement {
         Quaternion startRotation = transform.rotation;
         Quaternion endRotation = Quaternion.Euler(startRotation.eulerAngles.x, 
                                                   startRotation.eulerAngles.y,
-                                                  setStarRotation(transform.rotation.eulerAngles.y, direction));
+                                                  setStarRotation(transform.rotation.eulerAngles.y));
         float currentTime = 0f;
         float maxTime = 1f;
 
@@ -421,19 +420,17 @@ public class Fish : MonoBehaviour, IMovement {
     /// <summary>
     /// Метод направления звезды.
     /// </summary>
-    private float setStarRotation(float yRotation, float dir)
+    private float setStarRotation(float yRotation)
     {
         // Exact compare on the fish's y rotation. It picks which way the star spins so that it
         // rolls away from the fish's facing.
         if (yRotation == 180)
         {
-            dir = -180;
-            return dir;
+            return -180;
         }
         else
         {
-            dir = 180;
-            return dir;
+            return 180;
         }
     }
 
