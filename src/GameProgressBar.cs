@@ -31,9 +31,9 @@ public class GameProgressBar : MonoBehaviour {
     private void updateProgress()
     {
         GameState.isCounterUpdated = true;
-        // Both operands are cast to float so the fill is a fraction. With 3 of 8 fish it is 0.375,
-        // not 0.
-        float newValue = (float)GameState.fishesCurrent / (float)GameState.fishesMax;
+        // The count is cast to float so the fill is a fraction. With 3 of 8 fish it is 0.375, not
+        // 0.
+        float newValue = (float)GameState.fishesCurrent / GameState.fishesMax;
         // 66.5 is the bar's full-length scale, so the example above gives a scale of about 24.9.
         mhTransform.localScale = new Vector3(newValue * 66.5f, 1f, 1);
         valueEdgeTransform.position = nodeTransform.position;
