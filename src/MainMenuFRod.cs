@@ -34,8 +34,8 @@ public class MainMenuFRod : MonoBehaviour
     /// </summary>
     void getAnchor()
     {
-        anchorPosition = new Vector2(((((skeletonAnimation.skeleton.FindBone("anchor").WorldX * gameObject.transform.localScale.x) + (gameObject.transform.position.x))))
-                                      , (((skeletonAnimation.skeleton.FindBone("anchor").WorldY) * gameObject.transform.localScale.y) + (gameObject.transform.position.y)));
+        anchorPosition = new Vector2(skeletonAnimation.skeleton.FindBone("anchor").WorldX * gameObject.transform.localScale.x + gameObject.transform.position.x,
+                                     skeletonAnimation.skeleton.FindBone("anchor").WorldY * gameObject.transform.localScale.y + gameObject.transform.position.y);
     }
 
     void waiting()
